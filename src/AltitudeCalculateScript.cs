@@ -11,8 +11,7 @@ public class AltitudeCalculateScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// Origin is 20 units below the object, so nearer ground is missed.
-		Ray ray = new Ray(this.transform.position - Vector3.up*20f, -Vector3.up);
+		Ray ray = new Ray(this.transform.position, -Vector3.up);
 		RaycastHit hit;
 		if(Physics.Raycast(ray, out hit)){
 			

@@ -56,9 +56,9 @@ public class OnClickAd : MonoBehaviour, IPointerClickHandler, IEventSystemHandle
     {
         if (adType == AdType.ShowBanner)
         {
-            // The banner is shown only when the stored "NoAds" string is not "true"; hiding below
+            // The banner is shown only when the stored "RemoveAds" string is not "true"; hiding below
             // ignores that key.
-            if (!PlayerPrefs.GetString("NoAds").Equals("true"))
+            if (!PlayerPrefs.GetString("RemoveAds").Equals("true"))
             {
                 ConsoliAds.Instance.showAdmobBanner();
             }
@@ -73,7 +73,7 @@ public class OnClickAd : MonoBehaviour, IPointerClickHandler, IEventSystemHandle
 
     private void ShowAd()
     {
-        if (!PlayerPrefs.GetString("NoAds").Equals("true"))
+        if (!PlayerPrefs.GetString("RemoveAds").Equals("true"))
         {
             // adType is passed as its integer value, so reordering AdType changes which ad is
             // requested.

@@ -394,7 +394,6 @@ public struct Vector3
 	public static Vector3 up => new Vector3(0f, 1f, 0f);
 	public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 	public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-	public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1f;
 	public static Vector3 operator -(Vector3 a) => a * -1f;
 	public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 }
