@@ -35,7 +35,7 @@ public class GameLogic : MonoBehaviour
     private void Start()
     {
         levelNo = PlayerPrefs.GetInt("LevelNo");
-        StartLevel();
+        RestartLevel();
     }
 
     private void FixedUpdate()
@@ -46,7 +46,7 @@ public class GameLogic : MonoBehaviour
         }
     }
 
-    private void StartLevel()
+    public void RestartLevel()
     {
         for (int i = 0; i < levels.Length; i++)
         {
@@ -66,16 +66,11 @@ public class GameLogic : MonoBehaviour
         gameState = enumGameState.Starting;
     }
 
-    public void RestartLevel()
-    {
-        StartLevel();
-    }
-
     public void NextLevel()
     {
         levelNo++;
         PlayerPrefs.SetInt("LevelNo", levelNo);
-        StartLevel();
+        RestartLevel();
     }
 
     public void LevelFailed()
