@@ -15,7 +15,7 @@ public class AltitudeCalculateScript : MonoBehaviour {
 		RaycastHit hit;
 		if(Physics.Raycast(ray, out hit)){
 			
-			Altitude = (int)hit.distance + 10;
+			Altitude = (int)hit.distance;
 			Debug.DrawRay(ray.origin, -Vector3.up, Color.red);
 		} else {
 			// No hit: world y, truncated toward zero.

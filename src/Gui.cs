@@ -297,8 +297,8 @@ public class Gui : MonoBehaviour
             // Freezes time 2 s later, leaving the time-over text on screen.
             Invoke("limit", 2f);
         }
-        // Same 5 s fade as the time warning, started with each mission; retry and next reset
-        // ShowTime to 0.
+        // Same 5 s fade as the time warning, started with each mission; retry, next and
+        // declining to exit reset ShowTime to 0.
         if (ShowTime < 5f)
         {
             ShowTime += Time.deltaTime;
@@ -392,9 +392,10 @@ public class Gui : MonoBehaviour
 
     public void MainMenuButtonPress()
     {
-        // timeScale is global and survives a scene load, so it must be reset before leaving a
-        // paused game.
+        // timeScale and the listener's pause are global and survive a scene load, so both must be
+        // reset before leaving a paused game.
         Time.timeScale = 1f;
+        AudioListener.pause = false;
         Application.LoadLevel("Main");
     }
 
@@ -407,14 +408,19 @@ public class Gui : MonoBehaviour
     public void Yes_Button()
     {
         Time.timeScale = 1f;
+        AudioListener.pause = false;
         Application.LoadLevel("Main");
     }
 
     public void No_Button()
     {
-        // Declining to exit restarts the level rather than resuming it.
+        // Declining to exit restarts the level rather than resuming it, dropping calls still
+        // pending from a failure.
+        CancelInvoke();
         gameLogic.RestartLevel();
         ExitPanel.SetActive(value: false);
+        ShowTime = 0f;
+        timeupShow = 0f;
         guigi.enabled = true;
         radar.enabled = true;
         timeCount.text = string.Empty;
@@ -423,6 +429,7 @@ public class Gui : MonoBehaviour
         planesound.ringNotify.text = string.Empty;
         Touch_control.SetActive(value: true);
         Time.timeScale = 1f;
+        AudioListener.pause = false;
         hide_state = true;
         planesound.engineAudioSource.Play();
     }
@@ -436,8 +443,9 @@ public class Gui : MonoBehaviour
 
     public void retryButtonPress()
     {
-        // The failed panel and controls come back only after 1.5 s, in retryTime; engine volume
-        // restarts at 0.
+        // Calls still pending from the failure are dropped first. The controls come back only
+        // after 1.5 s, in retryTime; engine volume restarts at 0.
+        CancelInvoke();
         timeCount.text = string.Empty;
         Notify_str.text = string.Empty;
         EngineStarting.text = string.Empty;

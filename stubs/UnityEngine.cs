@@ -301,6 +301,8 @@ public class MonoBehaviour : Behaviour
 	// Calls the method after the given seconds of scaled time.
 	public void Invoke(string methodName, float time) => Engine.invokes.Add((Time.now + time, this, methodName));
 
+	public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.target == this);
+
 	public static void print(object message) => Debug.Log(message);
 }
 

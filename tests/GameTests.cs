@@ -203,6 +203,8 @@ public class GameTests
 		Engine.Wait(0.5f);
 		Assert.Equal(0f, Time.timeScale);
 		Engine.Click("HUD", "retryButtonPress");
+		Engine.Frame();
+		Assert.False(Shown("FailedPanel"));
 		Engine.Wait(1.6f);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(GameLogic.enumGameState.Starting, Logic.gameState);
@@ -241,6 +243,7 @@ public class GameTests
 		Engine.Click("HUD", "MainMenuButtonPress");
 		Engine.Frame();
 		Assert.Equal(1f, Time.timeScale);
+		Assert.False(AudioListener.pause);
 		Assert.True(Shown("Menu"));
 	}
 
@@ -259,6 +262,15 @@ public class GameTests
 		Assert.True(Shown("ring1"));
 		Assert.Equal(GameLogic.enumGameState.Starting, Logic.gameState);
 		Assert.Equal(1f, Time.timeScale);
+		Assert.False(AudioListener.pause);
+		Engine.Wait(5f);
+		Fly("finish");
+		Engine.Key(KeyCode.Escape);
+		Engine.Frame();
+		Engine.Click("HUD", "quitButtonPress");
+		Engine.Click("HUD", "No_Button");
+		Engine.Wait(2.5f);
+		Assert.True(GameObject.Find("plane").GetComponent<AudioSource>().isPlaying);
 		Engine.Click("HUD", "pauseButtonPress");
 		Engine.Click("HUD", "quitButtonPress");
 		Engine.Click("HUD", "Yes_Button");
@@ -286,12 +298,12 @@ public class GameTests
 	public void AltimeterReadsTheGroundBelowTheHeightOnTheHud()
 	{
 		Open("city plane");
-		Assert.Contains("label ALT: 60 m", Printed("label "));
+		Assert.Contains("label ALT: 50 m", Printed("label "));
 		Transform plane = GameObject.Find("plane").transform;
 		AltitudeCalculateScript altitude = plane.GetComponent<AltitudeCalculateScript>();
 		plane.localPosition = new Vector3(0f, 15f, 0f);
 		Engine.Frame();
-		Assert.Equal(25, altitude.Altitude);
+		Assert.Equal(15, altitude.Altitude);
 		plane.localPosition = new Vector3(0f, -5.5f, 0f);
 		Engine.Frame();
 		Assert.Equal(-5, altitude.Altitude);
