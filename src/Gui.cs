@@ -78,7 +78,7 @@ public class Gui : MonoBehaviour
     // Elapsed time
     private float elapsedTime;
 
-    private float elapsedSecs;
+    private float allowedSecs;
 
     public bool flag;
 
@@ -130,20 +130,19 @@ public class Gui : MonoBehaviour
     {
         // Start needs scene objects named "GameControl" and "plane"; every later use of gameLogic
         // and planesound depends on them.
-        GameObject gameObject = GameObject.Find("GameControl");
-        gameLogic = gameObject.transform.GetComponent<GameLogic>();
-        textures = base.transform.GetComponent<GuiTextures>();
+        gameLogic = GameObject.Find("GameControl").GetComponent<GameLogic>();
+        textures = GetComponent<GuiTextures>();
         go = GameObject.Find("plane");
-        planesound = go.gameObject.GetComponent<PlaneController>();
+        planesound = go.GetComponent<PlaneController>();
         // Touch buttons sit one and a half button sizes above the bottom edge. With size 100 on a
         // 1280x720 screen, up is at x 50, down at x 200, left at x 980 and right at x 1130, all at
         // y 570.
-        touchUpRect = new Rect(touchButtonSize / 2f, (float)Screen.height - touchButtonSize * 1.5f, touchButtonSize, touchButtonSize);
-        touchDownRect = new Rect(touchButtonSize * 2f, (float)Screen.height - touchButtonSize * 1.5f, touchButtonSize, touchButtonSize);
-        touchLeftRect = new Rect((float)Screen.width - touchButtonSize * 3f, (float)Screen.height - touchButtonSize * 1.5f, touchButtonSize, touchButtonSize);
-        touchRightRect = new Rect((float)Screen.width - touchButtonSize * 1.5f, (float)Screen.height - touchButtonSize * 1.5f, touchButtonSize, touchButtonSize);
-        touchControlRestart = new Rect((float)Screen.width - 120f, 20f, 80f, 40f);
-        touchControlExit = new Rect((float)(Screen.width / 2) - 450f, 20f, 80f, 40f);
+        touchUpRect = new Rect(touchButtonSize / 2f, Screen.height - touchButtonSize * 1.5f, touchButtonSize, touchButtonSize);
+        touchDownRect = new Rect(touchButtonSize * 2f, Screen.height - touchButtonSize * 1.5f, touchButtonSize, touchButtonSize);
+        touchLeftRect = new Rect(Screen.width - touchButtonSize * 3f, Screen.height - touchButtonSize * 1.5f, touchButtonSize, touchButtonSize);
+        touchRightRect = new Rect(Screen.width - touchButtonSize * 1.5f, Screen.height - touchButtonSize * 1.5f, touchButtonSize, touchButtonSize);
+        touchControlRestart = new Rect(Screen.width - 120f, 20f, 80f, 40f);
+        touchControlExit = new Rect(Screen.width / 2 - 450f, 20f, 80f, 40f);
         // All result panels start hidden; FixedUpdate turns each on only in its matching state.
         PausePanel.SetActive(value: false);
         congratulationMenu.SetActive(value: false);
@@ -262,7 +261,7 @@ public class Gui : MonoBehaviour
             {
                 text = sec.ToString();
             }
-            GUI.Label(new Rect((float)Screen.width / 2f - 250f, (float)Screen.height / 4f - 50f, 600f, 300f), text.ToString());
+            GUI.Label(new Rect(Screen.width / 2f - 250f, Screen.height / 4f - 50f, 600f, 300f), text);
         }
     }
 
@@ -318,29 +317,27 @@ public class Gui : MonoBehaviour
     {
         // Allowed time is the level's StartTime plus 5 s; 60 counts down from 65. StartTime needs
         // an entry for every levelNo.
-        elapsedSecs = StartTime[gameLogic.levelNo] + 5;
-        strLabel = GetTimeString(elapsedSecs);
+        allowedSecs = StartTime[gameLogic.levelNo] + 5;
+        strLabel = GetTimeString(allowedSecs);
         if (hide_state)
         {
-            GUI.Label(new Rect((float)Screen.width / 2f + 130f, 30f, 100f, 24f), "[Time: " + strLabel + "/" + StartTime[gameLogic.levelNo] + "s]", GUI.skin.customStyles[2]);
+            GUI.Label(new Rect(Screen.width / 2f + 130f, 30f, 100f, 24f), "[Time: " + strLabel + "/" + StartTime[gameLogic.levelNo] + "s]", GUI.skin.customStyles[2]);
             // Shows one less than ringsRemaining; MissionCompletedScript treats exactly 1
             // remaining as the last waypoint.
-            GUI.Label(new Rect((float)Screen.width / 2f - 250f, 30f, 100f, 24f), "[WayPoints: " + (gameLogic.ringsRemaining - 1) + " ]", GUI.skin.customStyles[2]);
+            GUI.Label(new Rect(Screen.width / 2f - 250f, 30f, 100f, 24f), "[WayPoints: " + (gameLogic.ringsRemaining - 1) + " ]", GUI.skin.customStyles[2]);
         }
     }
 
     /// <summary>
-    /// The parameter hides the field sec. secs is recomputed only while flag is true; otherwise its
-    /// last value is returned.
+    /// secs is recomputed only while flag is true; otherwise its last value is returned.
     /// </summary>
-    private string GetTimeString(float sec)
+    private string GetTimeString(float totalSecs)
     {
         if (flag)
         {
-            secs = (int)(sec - elapsedTime);
+            secs = (int)(totalSecs - elapsedTime);
         }
-        string text = secs.ToString();
-        return text;
+        return secs.ToString();
     }
 
     private void Fail()
@@ -350,8 +347,8 @@ public class Gui : MonoBehaviour
 
     private void End()
     {
-        GUI.Label(new Rect((float)Screen.width / 2f - 200f, (float)Screen.height / 4f - 50f, 400f, 100f), "Game Over!");
-        if (GUI.Button(new Rect((float)Screen.width / 2f - 128f, (float)Screen.height / 2f + 88f, 256f, 40f), "Main menu"))
+        GUI.Label(new Rect(Screen.width / 2f - 200f, Screen.height / 4f - 50f, 400f, 100f), "Game Over!");
+        if (GUI.Button(new Rect(Screen.width / 2f - 128f, Screen.height / 2f + 88f, 256f, 40f), "Main menu"))
         {
             Application.LoadLevel("mainmenu");
         }
@@ -359,9 +356,9 @@ public class Gui : MonoBehaviour
 
     private void EndWin()
     {
-        GUI.DrawTexture(new Rect((float)Screen.width / 2f - 128f, (float)Screen.height / 2f - 128f, 256f, 256f), textures.statTexture);
-        GUI.Label(new Rect((float)Screen.width / 2f - 128f, (float)Screen.height / 2f - 40f, 256f, 20f), "Congratulations!", GUI.skin.customStyles[0]);
-        GUI.Label(new Rect((float)Screen.width / 2f - 128f, (float)Screen.height / 2f - 2f, 256f, 20f), "All levels complete", GUI.skin.customStyles[0]);
+        GUI.DrawTexture(new Rect(Screen.width / 2f - 128f, Screen.height / 2f - 128f, 256f, 256f), textures.statTexture);
+        GUI.Label(new Rect(Screen.width / 2f - 128f, Screen.height / 2f - 40f, 256f, 20f), "Congratulations!", GUI.skin.customStyles[0]);
+        GUI.Label(new Rect(Screen.width / 2f - 128f, Screen.height / 2f - 2f, 256f, 20f), "All levels complete", GUI.skin.customStyles[0]);
     }
 
     public void pauseButtonPress()
