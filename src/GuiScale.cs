@@ -10,51 +10,47 @@ public class GuiScale : MonoBehaviour
 
     public Font font;
 
-    private float width = (float)Screen.width;
+    private float width = Screen.width;
 
     private void Start()
     {
         // On 1600x960 both factors are 2, so an inset of (10, 20, 100, 50) becomes (20, 40, 200,
         // 100).
-        float x = (float)Screen.width / 800f;
-        float y = (float)Screen.height / 480f;
-        GUITexture[] componentsInChildren = base.gameObject.GetComponentsInChildren<GUITexture>();
-        GUITexture[] array = componentsInChildren;
-        foreach (GUITexture gUITexture in array)
+        float scaleX = Screen.width / 800f;
+        float scaleY = Screen.height / 480f;
+        foreach (GUITexture guiTexture in gameObject.GetComponentsInChildren<GUITexture>())
         {
-            float x2 = gUITexture.pixelInset.x * x;
-            float y2 = gUITexture.pixelInset.y * y;
-            float width = gUITexture.pixelInset.width * x;
-            float height = gUITexture.pixelInset.height * y;
-            gUITexture.pixelInset = new Rect(x2, y2, width, height);
+            float x = guiTexture.pixelInset.x * scaleX;
+            float y = guiTexture.pixelInset.y * scaleY;
+            float width = guiTexture.pixelInset.width * scaleX;
+            float height = guiTexture.pixelInset.height * scaleY;
+            guiTexture.pixelInset = new Rect(x, y, width, height);
         }
-        GUIText[] componentsInChildren2 = base.gameObject.GetComponentsInChildren<GUIText>();
-        GUIText[] array2 = componentsInChildren2;
-        foreach (GUIText gUIText in array2)
+        foreach (GUIText guiText in gameObject.GetComponentsInChildren<GUIText>())
         {
-            float x3 = gUIText.pixelOffset.x * x;
-            float y3 = gUIText.pixelOffset.y * y;
-            gUIText.pixelOffset = new Vector2(x3, y3);
+            float x = guiText.pixelOffset.x * scaleX;
+            float y = guiText.pixelOffset.y * scaleY;
+            guiText.pixelOffset = new Vector2(x, y);
             // Font size follows the width factor only, rounded down: 20 at 1.5 gives 30, and at
             // 1.33 gives 26.
-            fsize = Mathf.FloorToInt((float)gUIText.fontSize * x);
-            gUIText.font = font;
-            gUIText.fontSize = fsize;
-            if (gUIText.fontStyle == FontStyle.Bold)
+            fsize = Mathf.FloorToInt(guiText.fontSize * scaleX);
+            guiText.font = font;
+            guiText.fontSize = fsize;
+            if (guiText.fontStyle == FontStyle.Bold)
             {
-                gUIText.fontStyle = FontStyle.Normal;
-                gUIText.material.color = Color.white;
+                guiText.fontStyle = FontStyle.Normal;
+                guiText.material.color = Color.white;
             }
             else
             {
-                gUIText.material.color = new Color(0.149f, 0.47f, 0.384f, 1f);
+                guiText.material.color = new Color(0.149f, 0.47f, 0.384f, 1f);
             }
             // This runs after the bold check, so Txt_Count ends up bold and red whatever its
             // starting style.
-            if (gUIText.name == "Txt_Count")
+            if (guiText.name == "Txt_Count")
             {
-                gUIText.material.color = new Color(0.9f, 0.3f, 0.2f, 1f);
-                gUIText.fontStyle = FontStyle.Bold;
+                guiText.material.color = new Color(0.9f, 0.3f, 0.2f, 1f);
+                guiText.fontStyle = FontStyle.Bold;
             }
         }
     }
