@@ -8,8 +8,7 @@ public class MissionCompletedScript : MonoBehaviour
 
     private void Start()
     {
-        GameObject gameObject = GameObject.Find("GameControl");
-        gamelogic = gameObject.gameObject.GetComponent<GameLogic>();
+        gamelogic = GameObject.Find("GameControl").GetComponent<GameLogic>();
     }
 
     private void Update()

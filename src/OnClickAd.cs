@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 /// Shows an interstitial or toggles the banner, either on enable or on click as adTriggerType
 /// selects.
 /// </summary>
-public class OnClickAd : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
+public class OnClickAd : MonoBehaviour, IPointerClickHandler
 {
     public AdTriggerType adTriggerType;
 
